@@ -684,7 +684,7 @@ namespace WorldClock {
                                 if (ctrl2.GetType() == typeof(ComboBox)) {
                                     ((ComboBox)ctrl2).Items.Clear();
                                     ((ComboBox)ctrl2).Items.AddRange(timeZones);
-                                    ((ComboBox)ctrl2).SelectedIndex = 26;
+                                    ((ComboBox)ctrl2).SelectedIndex = Array.FindIndex(timeZones, zone => zone.StandardBias == 0);
                                 }
                                 else if (ctrl2.GetType() == typeof(TextBox)) {
                                     ((TextBox)ctrl2).Text = "GMT";

@@ -309,7 +309,7 @@ namespace WorldClock
 						clockNames[i] =  "GMT";
 						subKey.SetValue("ClockName"+i.ToString(), clockNames[i]);
 
-						subKey.SetValue("TimeZone"+i.ToString(), "26");
+						subKey.SetValue("TimeZone"+i.ToString(), Array.FindIndex(timeZones, zone => zone.StandardBias == 0).ToString());
 						subKey.SetValue("OuterColour"+i.ToString(), Color.SteelBlue.ToArgb().ToString());
 						subKey.SetValue("InnerColour"+i.ToString(), Color.SkyBlue.ToArgb().ToString());
 						subKey.SetValue("HandsColour"+i.ToString(), Color.Black.ToArgb().ToString());
@@ -463,6 +463,7 @@ namespace WorldClock
 
 			for (int i = 0; i < (actualClocks - numClocks); i++) 
 			{
+				analogClocks[(analogClocks.Count-1)].Dispose();
 				analogClocks.Remove(analogClocks[(analogClocks.Count-1)]);
             }
 
