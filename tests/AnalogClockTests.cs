@@ -14,7 +14,7 @@ namespace WorldClock.Tests
 			clock.OuterColor = Color.Blue;
 			clock.InnerColor = Color.Yellow;
 			clock.HandColor = Color.Black;
-			clock.SecondHandColor = Color.Yellow;	// no second hand over the others
+			clock.SecondHandColor = Color.Transparent;	// no second hand over the others
 			clock.TickColor = Color.Green;
 			clock.TextColor = Color.Green;
 			return clock;
@@ -46,9 +46,10 @@ namespace WorldClock.Tests
 
 				double hour = (time.Hour % 12 + time.Minute / 60.0) * 30;
 				double minute = (time.Minute + time.Second / 60.0) * 6;
+				// 0.6 lies beyond the hour hand and inside the numbers
 				Assert.Equal(Color.Black.ToArgb(), ColourAt(bitmap, hour, 0.3));
-				Assert.Equal(Color.Black.ToArgb(), ColourAt(bitmap, minute, 0.65));
-				Assert.Equal(Color.Yellow.ToArgb(), ColourAt(bitmap, minute + 180, 0.65));
+				Assert.Equal(Color.Black.ToArgb(), ColourAt(bitmap, minute, 0.6));
+				Assert.Equal(Color.Yellow.ToArgb(), ColourAt(bitmap, minute + 180, 0.6));
 			}
 		}
 
