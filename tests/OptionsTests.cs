@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,15 +13,21 @@ namespace WorldClock.Tests
 			return (T)form.Controls.Find(name, true)[0];
 		}
 
+		// Options, as the bar's menu opens it
+		private static ConfigForm OpenOptions(MainForm form)
+		{
+			form.ContextMenuStrip.Items["optionsToolStripMenuItem"].PerformClick();
+			Application.DoEvents();
+			return (ConfigForm)form.OwnedForms.Last();
+		}
+
 		[Fact]
 		public void ApplySetsSavesAndLaysOutTheBar()
 		{
 			Bar.ClearSettings();
 			using (MainForm form = Bar.Start())
 			{
-				ConfigForm options = new ConfigForm();
-				options.Show(form);
-				Application.DoEvents();
+				ConfigForm options = OpenOptions(form);
 
 				// the current settings are shown, one tab a clock
 				TabControl tabs = Find<TabControl>(options, "tabConfig");
@@ -67,16 +74,14 @@ namespace WorldClock.Tests
 			Bar.ClearSettings();
 			using (MainForm form = Bar.Start())
 			{
-				ConfigForm options = new ConfigForm();
-				options.Show(form);
+				ConfigForm options = OpenOptions(form);
 				Find<TextBox>(options, "txtName1").Text = "Cancelled";
 				Find<Button>(options, "butCancel").PerformClick();
 				Assert.True(options.IsDisposed);
 				Assert.Equal("GMT", form.ClockNames[0]);
 				Assert.Equal("GMT", Bar.Setting("ClockName0"));
 
-				options = new ConfigForm();
-				options.Show(form);
+				options = OpenOptions(form);
 				Find<TextBox>(options, "txtName1").Text = "Berlin";
 				Find<Button>(options, "butOk").PerformClick();
 				Assert.True(options.IsDisposed);
