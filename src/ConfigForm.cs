@@ -535,6 +535,7 @@ namespace WorldClock {
             txtBox.Location = txtName1.Location;
             cmbBox.Size = cmbTimeZone1.Size;
             cmbBox.Location = cmbTimeZone1.Location;
+            cmbBox.DropDownStyle = cmbTimeZone1.DropDownStyle;
             grpBox.Size = groupClock1.Size;
             grpBox.Location = groupClock1.Location;
             lblHands.Size = lblHandsColour1.Size;

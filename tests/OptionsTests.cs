@@ -69,6 +69,25 @@ namespace WorldClock.Tests
 		}
 
 		[Fact]
+		public void AddedTabsTakeZonesOnlyFromTheList()
+		{
+			Bar.ClearSettings();
+			using (MainForm form = Bar.Start())
+			{
+				ConfigForm options = OpenOptions(form);
+				Find<ComboBox>(options, "cmbNumClocks").SelectedIndex = 6;
+
+				// an editable box loses its zone to typed keys, or to Return under Mono, and Apply then stores -1
+				foreach (TabPage tab in Find<TabControl>(options, "tabConfig").TabPages)
+				{
+					ComboBox zones = tab.Controls.OfType<GroupBox>().Single().Controls.OfType<ComboBox>().Single();
+					Assert.Equal(ComboBoxStyle.DropDownList, zones.DropDownStyle);
+				}
+				options.Close();
+			}
+		}
+
+		[Fact]
 		public void OkAppliesAndClosesCancelChangesNothing()
 		{
 			Bar.ClearSettings();
