@@ -143,9 +143,16 @@ namespace WorldClock.Tests
 				{
 					Assert.Equal(i == screens - 1, ((ToolStripMenuItem)items[i]).Checked);
 				}
-				// the bar takes the screens to stand side by side, as on Windows
-				int left = Screen.AllScreens.Take(screens - 1).Sum(screen => screen.Bounds.Width);
-				Assert.True(left <= form.Left && form.Right <= left + Screen.AllScreens[screens - 1].Bounds.Width, form.Bounds + " not on screen " + screens);
+				// the bar stands within the bounds that the chosen screen reports
+				Rectangle chosen = Screen.AllScreens[screens - 1].Bounds;
+				Assert.True(chosen.Left <= form.Left && form.Right <= chosen.Right, form.Bounds + " not on screen " + chosen);
+			}
+
+			// a saved screen that is no longer there: the bar starts on the first
+			Registry.CurrentUser.OpenSubKey(Bar.SettingsKey, true).SetValue("ScreenIndex", Screen.AllScreens.Length.ToString());
+			using (MainForm form = Bar.Start())
+			{
+				Assert.Equal(0, form.ScreenIndex);
 			}
 		}
 	}

@@ -180,6 +180,11 @@ namespace WorldClock
 					screenIndex = 0;
 					subKey.SetValue("ScreenIndex", this.screenIndex.ToString());
 				}
+				//A saved screen that is no longer there gives way to the first
+				if (screenIndex >= Screen.AllScreens.Length)
+				{
+					screenIndex = 0;
+				}
 
 				//Get NumClocks
 				try
@@ -497,11 +502,7 @@ namespace WorldClock
 				case 3: screenOneToolStripMenuItem.Checked = false; screenTwoToolStripMenuItem.Checked = false; screenThreeToolStripMenuItem.Checked = false; screenFourToolStripMenuItem.Checked = true; break;
 			}
 
-			int left = 0;
-			for (int i = 0; i < screenIndex; i++)
-			{
-				left = left + Screen.AllScreens[i].Bounds.Width;
-			}
+			int left = Screen.AllScreens[screenIndex].Bounds.Left;
 
 			switch (align)
 			{
@@ -512,11 +513,11 @@ namespace WorldClock
 			
 			if (position == 0)
 			{
-				this.Top = ((-1) * this.Height);
+				this.Top = Screen.AllScreens[screenIndex].Bounds.Top - this.Height;
 			}
 			else
 			{
-                this.Top = Screen.AllScreens[screenIndex].Bounds.Height;
+                this.Top = Screen.AllScreens[screenIndex].Bounds.Bottom;
             }
 
 			if (autoHide)
@@ -562,11 +563,11 @@ namespace WorldClock
  
 			if (position == 0)
 			{
-				mouseOnEdge = (Control.MousePosition.Y < mouseOffset);
+				mouseOnEdge = (Control.MousePosition.Y < Screen.AllScreens[screenIndex].Bounds.Top + mouseOffset);
 			}
 			else
 			{
-                mouseOnEdge = (Control.MousePosition.Y > (Screen.AllScreens[screenIndex].Bounds.Height - mouseOffset));
+                mouseOnEdge = (Control.MousePosition.Y > (Screen.AllScreens[screenIndex].Bounds.Bottom - mouseOffset));
             }
 
 			return mouseOnEdge;
@@ -583,7 +584,7 @@ namespace WorldClock
 
 			if (position == 0)
 			{
-				for (int i = this.Top; i <= 0; i = i + 2)
+				for (int i = this.Top; i <= Screen.AllScreens[this.ScreenIndex].Bounds.Top; i = i + 2)
 				{
 					this.Top = i;
 					Application.DoEvents();
@@ -591,7 +592,7 @@ namespace WorldClock
 			}
 			else
 			{
-                for (int i = this.Top; i >= Screen.AllScreens[this.ScreenIndex].Bounds.Height - this.Height; i = i - 2)
+                for (int i = this.Top; i >= Screen.AllScreens[this.ScreenIndex].Bounds.Bottom - this.Height; i = i - 2)
                 {
                     this.Top = i;
                     Application.DoEvents();
@@ -612,7 +613,7 @@ namespace WorldClock
 			
 			if (position == 0)
 			{
-				for (int i = this.Top; i >= (-1)*this.Height; i = i - 2)
+				for (int i = this.Top; i >= Screen.AllScreens[this.screenIndex].Bounds.Top - this.Height; i = i - 2)
 				{
 					this.Top = i;
 					Application.DoEvents();
@@ -620,7 +621,7 @@ namespace WorldClock
 			}
 			else
 			{
-                for (int i = this.Top; i <= Screen.AllScreens[this.screenIndex].Bounds.Height; i = i + 2)
+                for (int i = this.Top; i <= Screen.AllScreens[this.screenIndex].Bounds.Bottom; i = i + 2)
 				{
 					this.Top = i;
 					Application.DoEvents();
