@@ -7,7 +7,7 @@ using Xunit;
 
 namespace WorldClock.Tests
 {
-	public class BarJobsTests
+	public class BarTests
 	{
 		[Fact]
 		public void AutoHideSlidesTheBarInAtTheEdgeAndAwayOtherwise()
