@@ -503,8 +503,8 @@ namespace WorldClock {
             TextBox txtBox = new TextBox();
             ComboBox cmbBox = new ComboBox();
             GroupBox grpBox = new GroupBox();
-            Label lblText = new Label();
-            Label lblText2 = new Label();
+            Label lblName = new Label();
+            Label lblTimeZone = new Label();
             Label lblInner = new Label();
             Label lblOuter = new Label();
             Label lblHands = new Label();
@@ -514,8 +514,8 @@ namespace WorldClock {
 
             grpBox.Controls.Add(txtBox);
             grpBox.Controls.Add(cmbBox);
-            grpBox.Controls.Add(lblText);
-            grpBox.Controls.Add(lblText2);
+            grpBox.Controls.Add(lblName);
+            grpBox.Controls.Add(lblTimeZone);
             tp.Controls.Add(grpBox);
             tp.Controls.Add(lblHands);
             tp.Controls.Add(lblInner);
@@ -525,12 +525,12 @@ namespace WorldClock {
             tp.Controls.Add(picOuter);
             tabConfig.TabPages.Add(tp);
 
-            lblText.Size = lblName1.Size;
-            lblText.Location = lblName1.Location;
-            lblText.Text = lblName1.Text;
-            lblText2.Size = lblTimeZone1.Size;
-            lblText2.Location = lblTimeZone1.Location;
-            lblText2.Text = lblTimeZone1.Text;
+            lblName.Size = lblName1.Size;
+            lblName.Location = lblName1.Location;
+            lblName.Text = lblName1.Text;
+            lblTimeZone.Size = lblTimeZone1.Size;
+            lblTimeZone.Location = lblTimeZone1.Location;
+            lblTimeZone.Text = lblTimeZone1.Text;
             txtBox.Size = txtName1.Size;
             txtBox.Location = txtName1.Location;
             cmbBox.Size = cmbTimeZone1.Size;
@@ -583,7 +583,7 @@ namespace WorldClock {
             cmbHandsStyle.SelectedIndex = Convert.ToInt32(((MainForm)Owner).HandsStyle);
             cmbClocksSize.SelectedIndex = ((MainForm)Owner).ClocksSize;
 
-            int j1 = 0;
+            int clockIndex = 0;
             foreach (TabPage tp in tabConfig.TabPages) {
                 foreach (Control ctrl in tp.Controls) {
                     if (ctrl.GetType() == typeof(GroupBox)) {
@@ -591,28 +591,28 @@ namespace WorldClock {
                             if (ctrl2.GetType() == typeof(ComboBox)) {
                                 ((ComboBox)ctrl2).Items.Clear();
                                 ((ComboBox)ctrl2).Items.AddRange(timeZones);
-                                ((ComboBox)ctrl2).SelectedIndex = ((MainForm)Owner).ClockTimeZones[j1];
+                                ((ComboBox)ctrl2).SelectedIndex = ((MainForm)Owner).ClockTimeZones[clockIndex];
                             }
                             else if (ctrl2.GetType() == typeof(TextBox)) {
-                                ((TextBox)ctrl2).Text = ((MainForm)Owner).ClockNames[j1];
+                                ((TextBox)ctrl2).Text = ((MainForm)Owner).ClockNames[clockIndex];
                             }
                         }
                     }
                     if (ctrl.GetType() == typeof(PictureBox)) {
                         switch (((PictureBox)ctrl).Tag.ToString()) {
                             case "inner":
-                                ((PictureBox)ctrl).BackColor = ((MainForm)Owner).ClockInnerColours[j1];
+                                ((PictureBox)ctrl).BackColor = ((MainForm)Owner).ClockInnerColours[clockIndex];
                                 break;
                             case "outer":
-                                ((PictureBox)ctrl).BackColor = ((MainForm)Owner).ClockOuterColours[j1];
+                                ((PictureBox)ctrl).BackColor = ((MainForm)Owner).ClockOuterColours[clockIndex];
                                 break;
                             case "hands":
-                                ((PictureBox)ctrl).BackColor = ((MainForm)Owner).ClockHandsColours[j1];
+                                ((PictureBox)ctrl).BackColor = ((MainForm)Owner).ClockHandsColours[clockIndex];
                                 break;
                         }
                     }
                 }
-                j1++;
+                clockIndex++;
             }
         }
 
@@ -630,34 +630,34 @@ namespace WorldClock {
             ((MainForm)Owner).HandsStyle = (AnalogClock.AnalogClock.HandStyles)cmbHandsStyle.SelectedIndex;
             ((MainForm)Owner).ClocksSize = cmbClocksSize.SelectedIndex;
 
-            int j1 = 0;
+            int clockIndex = 0;
             foreach (TabPage tp in tabConfig.TabPages) {
                 foreach (Control ctrl in tp.Controls) {
                     if (ctrl.GetType() == typeof(GroupBox)) {
                         foreach (Control ctrl2 in ctrl.Controls) {
                             if (ctrl2.GetType() == typeof(ComboBox)) {
-                                ((MainForm)Owner).ClockTimeZones[j1] = ((ComboBox)ctrl2).SelectedIndex;
+                                ((MainForm)Owner).ClockTimeZones[clockIndex] = ((ComboBox)ctrl2).SelectedIndex;
                             }
                             else if (ctrl2.GetType() == typeof(TextBox)) {
-                                ((MainForm)Owner).ClockNames[j1] = ((TextBox)ctrl2).Text;
+                                ((MainForm)Owner).ClockNames[clockIndex] = ((TextBox)ctrl2).Text;
                             }
                         }
                     }
                     if (ctrl.GetType() == typeof(PictureBox)) {
                         switch (((PictureBox)ctrl).Tag.ToString()) {
                             case "inner":
-                                ((MainForm)Owner).ClockInnerColours[j1] = ((PictureBox)ctrl).BackColor;
+                                ((MainForm)Owner).ClockInnerColours[clockIndex] = ((PictureBox)ctrl).BackColor;
                                 break;
                             case "outer":
-                                ((MainForm)Owner).ClockOuterColours[j1] = ((PictureBox)ctrl).BackColor;
+                                ((MainForm)Owner).ClockOuterColours[clockIndex] = ((PictureBox)ctrl).BackColor;
                                 break;
                             case "hands":
-                                ((MainForm)Owner).ClockHandsColours[j1] = ((PictureBox)ctrl).BackColor;
+                                ((MainForm)Owner).ClockHandsColours[clockIndex] = ((PictureBox)ctrl).BackColor;
                                 break;
                         }
                     }
                 }
-                j1++;
+                clockIndex++;
             }
 
             ((MainForm)Owner).SaveConfigToRegistry();
