@@ -645,10 +645,10 @@ namespace WorldClock
 		private bool IsDaylightSaveTime(TimeZoneInformation timeZone)
 		{
 			DateTime timeNow = DateTime.Now;
-			DateTime timeGMT1 = timeZone.ToUniversalTime(timeNow);
-			DateTime timeGMT2 = timeNow.AddMinutes((-1) * timeZone.StandardBias);
+			DateTime timeGMT = timeZone.ToUniversalTime(timeNow);
+			DateTime timeGMTStandard = timeNow.AddMinutes(-timeZone.StandardBias);
 
-			if ((timeGMT1.Hour == timeGMT2.Hour) && (timeGMT1.Minute == timeGMT2.Minute))
+			if ((timeGMT.Hour == timeGMTStandard.Hour) && (timeGMT.Minute == timeGMTStandard.Minute))
 			{
 				return false;
 			}
